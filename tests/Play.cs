@@ -15,16 +15,19 @@ public static class Play
 		return host;
 	}
 
-	// The lines printed after the last echo of the command.
+	// What the last run of the command printed, up to the next command.
 	public static List<string> After(this Host host, string command)
 	{
 		int i = host.Output.LastIndexOf("> " + command);
-		return host.Output.Skip(i + 1).ToList();
+		return host.Output.Skip(i + 1).TakeWhile(l => !l.StartsWith("> ")).ToList();
+	}
+
+	// Everything printed since the last run of the command.
+	public static List<string> Since(this Host host, string command)
+	{
+		return host.Output.Skip(host.Output.LastIndexOf("> " + command) + 1).ToList();
 	}
 
 	// The lines of the last `screen`.
-	public static List<string> Screen(this Host host)
-	{
-		return host.After("screen").TakeWhile(l => !l.StartsWith("> ")).ToList();
-	}
+	public static List<string> Screen(this Host host) { return host.After("screen"); }
 }
