@@ -138,8 +138,8 @@ public class KiteBomb : MonoBehaviour
 						{
 							float dis = ry.distance;
 							float d;
-							// d is distance divided by BombMaxRange; with range 10 and a hit at 4,
-							// d = 0.4, giving Expdam 100 and force 30.
+							// d falls off linearly with distance; with range 10 and a hit at 4,
+							// d = 0.6, giving Expdam 150 and force 45.
 							if(dis >= GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange)
 							{
 								d = 0;
@@ -150,7 +150,7 @@ public class KiteBomb : MonoBehaviour
 							}
 							else
 							{
-								d = dis/GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange;
+								d = 1 - dis/GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange;
 							}
 							
 							if(hit.transform.GetComponent<CheckHp>() != null)
