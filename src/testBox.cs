@@ -56,8 +56,8 @@ public class testBox : MonoBehaviour {
 		if(hp <=0)
 		{
 			Destroy(gameObject);
-			if(isCharacter) GameObject.FindGameObjectWithTag("User").SendMessage("EnemyDestroy");
-			else GameObject.FindGameObjectWithTag("User").SendMessage("ObstacleDis");
+			if(isCharacter) GameObject.FindGameObjectWithTag("User").SendMessage("EnemyDestroy", 0);
+			else GameObject.FindGameObjectWithTag("User").SendMessage("ObstacleDis", 0);
 		}
 		else if(hp<=hp70 && hp70txt!=null)
 		{
