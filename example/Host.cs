@@ -77,10 +77,11 @@ public class Host
 	{
 		foreach (GameObject g in Engine.Live())
 		{
-			if (g.renderer == null && g.collider == null && g.GetComponent<MonoBehaviour>() == null) continue;
+			if (g.renderer == null && g.collider == null && g.camera == null && g.GetComponent<MonoBehaviour>() == null) continue;
 			Vector3 p = g.transform.position;
 			Texture t = g.renderer == null ? null : g.renderer.material.mainTexture;
-			yield return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2:0.##} {3:0.##} {4:0.##} {5}", g.name, g.tag, p.x, p.y, p.z, t == null ? "-" : t.name);
+			string line = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2:0.##} {3:0.##} {4:0.##} {5}", g.name, g.tag, p.x, p.y, p.z, t == null ? "-" : t.name);
+			yield return g.camera == null ? line : line + string.Format(CultureInfo.InvariantCulture, " size {0:0.##}", g.camera.orthographicSize);
 		}
 	}
 }

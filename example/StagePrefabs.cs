@@ -58,7 +58,7 @@ public static partial class Scenes
 	static GameObject Ball(string name, string tag, GameObject dot)
 	{
 		GameObject g = Shape(name, tag, Vector3.zero, Vector3.one, name);
-		g.AddComponent<SphereCollider>().radius = 0.25f;
+		g.AddComponent<SphereCollider>().radius = 0.2f;
 		g.AddComponent<Rigidbody>();
 		if (dot != null) Add<ballLine>(g).lineObj = dot;
 		return g;
