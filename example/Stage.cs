@@ -106,8 +106,8 @@ public static partial class Scenes
 		drum.isExplosive = true;
 		drum.bombParticle = blast;
 		Child(drum.gameObject, Shape("obj_bombdrum", "Untagged", Vector3.zero, Vector3.one, "obj_bombdrum"), Vector3.zero);
-		Target("iron", Type.Iron, new Vector3(14.05f, 0.6f, 0), new Vector3(0.1f, 1.2f, 0.8f), death);
-		CheckHp general = Target("general", Type.General, new Vector3(14.5f, 0.5f, 0), new Vector3(0.6f, 1, 0.6f), death);
+		Target("iron", Type.Iron, new Vector3(14.25f, 0.6f, 0), new Vector3(0.1f, 1.2f, 0.8f), death);
+		CheckHp general = Target("general", Type.General, new Vector3(14.7f, 0.5f, 0), new Vector3(0.6f, 1, 0.6f), death);
 		Character(general, "ch_general");
 		Point(general.gameObject, "center", Vector3.zero);
 		Target("levitating", Type.Rock, new Vector3(16, 2.5f, 0), new Vector3(0.8f, 0.8f, 0.8f), death).isLevitation = true;
