@@ -1776,6 +1776,7 @@ public class GameOption : MonoBehaviour
     public void FreeChargeItem(int point)
     {
         string ii = "t2";
+        buy = false;
         GameObject.FindWithTag("GameManager").SendMessage("Buy");
         for (int i = 0; i < 6; i++)
         {
@@ -1822,6 +1823,7 @@ public class GameOption : MonoBehaviour
         if (tem.Equals("t2") || tem.Equals("t3") || tem.Equals("t4")
             || tem.Equals("t5") || tem.Equals("t6"))
         {
+            buy = false;
             GameObject.FindWithTag("GameManager").SendMessage("Buy");
             for (int i = 0; i < 6; i++)
             {

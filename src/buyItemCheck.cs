@@ -251,6 +251,7 @@ public class buyItemCheck : MonoBehaviour
                 {
 
                     PopPurchaseDlg(GameOption.ShopingItem);
+                    GameOption.itemCheck = false;
                 }
 
             }
