@@ -1623,7 +1623,7 @@ public class GameOption : MonoBehaviour
                 useBtn = "b1";
                 uiBtAni = 1;
             }
-            else if (bBtnN[1] > 1)
+            else if (bBtnN[1] > 0)
             {
                 WeaponStyle = bBtn[1];
                 ThrowStone.setBall = true;

@@ -273,5 +273,13 @@ public class StageTests
 		Assert.Equal("b2", GameOption.useBtn);
 		Assert.Equal("t2", GameOption.WeaponStyle);
 		Assert.Contains(h.Screen(), l => l.StartsWith("label ui_Select 128 592"));
+
+		// The third slot emptied with the first spent hands over to the second's last shot.
+		Play.Run("wait 2\ntap 320 656", h);
+		GameOption.bBtnN[1] = 1;
+		GameOption.bBtnN[2] = 1;
+		Play.Run(Shot(80, 80) + "wait 1", h);
+		Assert.Equal("b2", GameOption.useBtn);
+		Assert.Equal(GameOption.bBtn[1], GameOption.WeaponStyle);
 	}
 }
