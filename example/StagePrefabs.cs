@@ -100,7 +100,7 @@ public static partial class Scenes
 		GameObject b5 = Ball("weapon_ball5", "ball", dot);
 		Bomb5 bomb5 = Add<Bomb5>(b5);
 		bomb5.particlePrefab = hit;
-		bomb5.booVector = Engine.Prefab(Obj("booVector", "Untagged", Vector3.zero));
+		bomb5.booVector = Engine.Prefab(Add<booVector>(Obj("booVector", "Untagged", Vector3.zero)).gameObject);
 		bomb5.layer = Mask(ui);
 
 		// t6: the shot flies 5 units, then a kite carries a bomb until a tap drops it.
@@ -108,6 +108,11 @@ public static partial class Scenes
 		Add<ballLine>(kiteObj).lineObj = dot;
 		GameObject rote = Child(kiteObj, Obj("bombRote", "Untagged", Vector3.zero), Vector3.zero);
 		GameObject kb = Child(rote, Ball("obj_ball6_bomb", "ball", dot), new Vector3(0, -1, 0));
+		// kite turns itself (-45, -52, 144) at Start and swings bombRote from 0 to 112 degrees and
+		// back: the bomb hangs below it, swings about straight down in the plane of play and faces
+		// up, so the drop's push along -forward is down.
+		rote.transform.localRotation = Quaternion.Inverse(Quaternion.Euler(-45, -52, 144)) * Quaternion.Euler(0, 0, -56);
+		kb.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 		kb.rigidbody.useGravity = false;
 		KiteBomb kiteBomb = Add<KiteBomb>(kb);
 		kiteBomb.particlePrefab1 = hit;
