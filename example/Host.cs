@@ -81,6 +81,8 @@ public class Host
 			Vector3 p = g.transform.position;
 			Texture t = g.renderer == null ? null : g.renderer.material.mainTexture;
 			string line = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2:0.##} {3:0.##} {4:0.##} {5}", g.name, g.tag, p.x, p.y, p.z, t == null ? "-" : t.name);
+			if (g.renderer != null && !g.renderer.enabled) line += " hidden";
+			else if (g.renderer != null && g.renderer.material.color.a < 1) line += string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", g.renderer.material.color.a);
 			yield return g.camera == null ? line : line + string.Format(CultureInfo.InvariantCulture, " size {0:0.##}", g.camera.orthographicSize);
 		}
 	}

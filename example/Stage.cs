@@ -51,13 +51,19 @@ public static partial class Scenes
 		GameObject cataCol = Solid("catapultCollider", "Player", new Vector3(1, 0.5f, 0), Vector3.one);
 		Add<col>(cataCol);
 
+		// The barrier covers ubi and the catapult; on the Ignore Raycast layer, so that a tap reaches ubi.
 		GameObject barrier = Shape("barrier", "barrier", new Vector3(1, 1, 0), Vector3.one, "barrier");
 		barrier.AddComponent<BoxCollider>().isTrigger = true;
+		barrier.layer = 2;
 		Barrier bar = Add<Barrier>(barrier);
 		bar.smoke = Effect("fx_smoke");
 		GameObject[] marks = new GameObject[5];
 		for (int i = 0; i < 5; i++) marks[i] = Shape("e" + (i + 1), "Untagged", new Vector3(-8 + i * 0.6f, 3.3f, 100), Vector3.one * 0.5f, "blue");
 		bar.e1 = marks[0]; bar.e2 = marks[1]; bar.e3 = marks[2]; bar.e4 = marks[3]; bar.e5 = marks[4];
+
+		// Two crates held above ubi and the catapult: they fall once the stage runs.
+		Solid("crate1", "obstacle", new Vector3(0, 3.5f, 0), Vector3.one * 0.5f).AddComponent<Rigidbody>();
+		Solid("crate2", "obstacle", new Vector3(1, 3.5f, 0), Vector3.one * 0.5f).AddComponent<Rigidbody>();
 
 		// The ground, a wall at the far end, the background and the ground's sprite.
 		Solid("ground", "Untagged", new Vector3(15, -0.5f, 0), new Vector3(70, 1, 4));

@@ -126,14 +126,19 @@ public static partial class Scenes
 		return new[] { Engine.Prefab(b1), Engine.Prefab(b2), Engine.Prefab(b3), Engine.Prefab(b4), Engine.Prefab(b5), Engine.Prefab(b6) };
 	}
 
-	// The enemy's shots: one ball, or a spread of three that turn in flight.
+	// The enemy's shots: one ball, or a spread of three that turn in flight. Of radius 0.15, so
+	// that a side lane turned in to 0.25 does not touch the middle ball; the spread's balls weigh
+	// 0.8, so that at 80 % power they leave as fast as the single ball and reach the barrier too.
 	static GameObject[] EnemyShots(GameObject hit)
 	{
 		GameObject dot = Dot("enemy_dot", "eballLine");
 		GameObject e1 = Ball("enemy_ball1", "eball", null);
+		e1.GetComponent<SphereCollider>().radius = 0.15f;
 		Add<eBomb1>(e1).particlePrefab = hit;
 		Add<enemyLine>(e1).lineObj = dot;
 		GameObject e2 = Ball("enemy_ball2", "eball", null);
+		e2.GetComponent<SphereCollider>().radius = 0.15f;
+		e2.rigidbody.mass = 0.8f;
 		Add<eBomb2>(e2).particlePrefab = hit;
 		Add<enemyLine>(e2).lineObj = dot;
 		return new[] { Engine.Prefab(e1), Engine.Prefab(e2) };
