@@ -7,6 +7,9 @@ using Xunit;
 
 public static class Play
 {
+	// From the start into stage 1, its tutorial page closed and its opening pan over.
+	public const string ToStage = "wait 3\ntap 640 400\nwait 1\ntap 110 240\nwait 1\ntap 640 500\nwait 5\n";
+
 	// A fresh game fed these commands (one a line); what it printed, the echoed commands included.
 	public static Host Run(string script, Host host = null)
 	{

@@ -8,7 +8,6 @@ using Xunit;
 
 public class ShopTests
 {
-	const string ToStage = "wait 3\ntap 640 400\nwait 1\ntap 110 240\nwait 1\ntap 640 500\nwait 5\n";
 	const string OpenShop = "tap 448 656\nwait 0.5\n";
 	const string Buy = "tap 1078 65", Yes = "tap 547 528", No = "tap 731 528";
 	const string Shot = "down 280 432\nmove 200 512\nup\nwait 2\n";
@@ -34,7 +33,7 @@ public class ShopTests
 	[Fact]
 	public void ShopButtonShowsTwelvePricedCardsATapMarksOneAndTheButtonClosesIt()
 	{
-		Host h = Play.Run(ToStage + OpenShop + "screen");
+		Host h = Play.Run(Play.ToStage + OpenShop + "screen");
 		Assert.Contains("sound shopSound", h.Since("tap 448 656"));
 		var s = h.Screen();
 		Assert.Equal(12, s.Count(l => l.StartsWith("button itemBack ")));
@@ -54,7 +53,7 @@ public class ShopTests
 	[Fact]
 	public void BuyShowsThePriceYesCallsTheStoreWhichGrantsNothingAndUnbuyableCardsSoundOneError()
 	{
-		Host h = Play.Run(ToStage + OpenShop + Card(1) + "\n" + Buy + "\nscreen");
+		Host h = Play.Run(Play.ToStage + OpenShop + Card(1) + "\n" + Buy + "\nscreen");
 		Assert.Contains(h.Screen(), l => l.StartsWith("label w1000 "));
 		Play.Run(Yes + "\nwait 1", h);
 		Assert.Contains("android call_IAB buckshot", h.After(Yes));
@@ -78,7 +77,7 @@ public class ShopTests
 	[Fact]
 	public void StoreAnswersLoadTheWeaponRevivedALostStageAndRebuildTheBarrier()
 	{
-		Host h = Play.Run(ToStage);
+		Host h = Play.Run(Play.ToStage);
 		GameOption.bBtnN[0] = GameOption.bBtnN[1] = GameOption.bBtnN[2] = 0;
 		Play.Run("wait 1", h);
 		Assert.True(GameMain.lose);
@@ -103,7 +102,7 @@ public class ShopTests
 	[Fact]
 	public void AFilledSlotLoadsItsWeaponEachShotTakesOneAsAShopItemAndTheLastClearsIt()
 	{
-		Host h = Play.Run(ToStage);
+		Host h = Play.Run(Play.ToStage);
 		Answer("AndroidLog", "Bomb");
 		Play.Run("tap 64 656\ntap 576 656", h);
 		Assert.Contains("sound clickSound", h.After("tap 576 656"));
@@ -123,7 +122,7 @@ public class ShopTests
 	[Fact]
 	public void HeartsStartAt20EachShotCostsOneAndWithNoneLeftAimingShowsTheEmptyBallAndNoShotGoes()
 	{
-		Host h = Play.Run(ToStage);
+		Host h = Play.Run(Play.ToStage);
 		Assert.Equal(20, PlayerPrefs.GetInt("ht"));
 		Play.Run(Shot, h);
 		Assert.Equal(19, PlayerPrefs.GetInt("ht"));

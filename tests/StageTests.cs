@@ -7,9 +7,8 @@ using Xunit;
 public class StageTests
 {
 	// MainMenu, the logo, Select, stage 1, the tutorial closed and the opening pan over.
-	const string ToStage = "wait 3\ntap 640 400\nwait 1\ntap 110 240\nwait 1\ntap 640 500\nwait 5\n";
 
-	static Host Stage(string more = "") { return Play.Run(ToStage + more); }
+	static Host Stage(string more = "") { return Play.Run(Play.ToStage + more); }
 
 	static GameObject Find(string name) { return GameObject.Find(name); }
 	static float Hp(string name) { return Find(name).GetComponent<CheckHp>().hp; }
