@@ -6,7 +6,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop, mute, playOnAwake = true;
-		public float volume = 1;
 		bool playing;
 		float startTime;
 

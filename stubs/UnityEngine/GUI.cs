@@ -10,20 +10,17 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor;
 	}
 
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState();
 		public GUIStyleState active = new GUIStyleState();
-		public int fontSize;
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other)
 		{
-			normal = new GUIStyleState { background = other.normal.background, textColor = other.normal.textColor };
-			active = new GUIStyleState { background = other.active.background, textColor = other.active.textColor };
-			fontSize = other.fontSize;
+			normal = new GUIStyleState { background = other.normal.background };
+			active = new GUIStyleState { background = other.active.background };
 		}
 	}
 
