@@ -37,6 +37,10 @@ public class Host
 		foreach (var s in firstStatics) s.Item1.SetValue(null, Copy(s.Item2));
 	}
 
+	// A tap holds the press until a fixed step has seen it, even at the slowest time scale the
+	// game sets (Bomb3's 0.8, which runs no fixed step in one frame of five).
+	const int TapFrames = 2;
+
 	public void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
 	public void Run(IEnumerable<string> commands) { foreach (string c in commands) Exec(c); }
@@ -51,7 +55,7 @@ public class Host
 		{
 			switch (a[0])
 			{
-				case "tap": Input.Press(F(a[1]), Screen.height - F(a[2])); Frames(1); Input.Release(); Frames(1); break;
+				case "tap": Input.Press(F(a[1]), Screen.height - F(a[2])); Frames(TapFrames); Input.Release(); Frames(1); break;
 				case "down": Input.Press(F(a[1]), Screen.height - F(a[2])); Frames(1); break;
 				case "move": Input.Move(F(a[1]), Screen.height - F(a[2])); Frames(1); break;
 				case "up": Input.Release(); Frames(1); break;

@@ -170,6 +170,13 @@ public class Barrier : MonoBehaviour {
 	void BuyBarrier()
 	{
 		Start();
+		BarrierC();
+		gameObject.renderer.enabled = true;
+		foreach(GameObject e in new GameObject[]{e1,e2,e3,e4,e5})
+		{
+			e.renderer.enabled = true;
+			e.renderer.material.mainTexture = blue;
+		}
 	}
 	
 	/*-----------------------------------------*/

@@ -71,7 +71,7 @@ public class Bomb2 : MonoBehaviour {
 		}
 
 		//땅에 닿았는지 체크
-		if(Mathf.Abs(gameObject.transform.position.z) == 0.5 && b2exp && !touch)
+		if(Mathf.Abs(Mathf.Abs(gameObject.transform.position.z) - 0.5f) < 0.01f && b2exp && !touch)
 		{
 			Destroy(this.gameObject);
 		}

@@ -105,7 +105,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void BarrierTakesEachVolleyWithSmokeAndCrashReddensAMarkFadesAndGoesAtZero()
+	public void BarrierTakesEachVolleyWithSmokeAndCrashReddensAMarkFadesGoesAtZeroAndIsWholeWhenBought()
 	{
 		Host h = Play.Run(ToStage + "wait 5");
 		Assert.Equal("bbb--", Marks());
@@ -123,6 +123,11 @@ public class EnemyTests
 		}
 		Assert.False(TheBarrier.renderer.enabled);
 		Assert.False(Barrier.barrier);
+		// Bought once it is down, as the activity answers a purchase: whole again.
+		GameObject.FindWithTag("GameManager").SendMessage("AndroidLog", "barrier");
+		Assert.True(TheBarrier.renderer.enabled);
+		Assert.Equal(1, TheBarrier.renderer.material.color.a);
+		Assert.Equal("bbbbb", Marks());
 		Assert.DoesNotContain(h.Output, l => l.StartsWith("error"));
 	}
 
@@ -206,6 +211,7 @@ public class EnemyTests
 		Play.Run(Replay, h);
 		GameObject.FindWithTag("GameManager").SendMessage("AndroidLog", "barrier");
 		Assert.Equal(new Vector3(6, 6, 3), TheBarrier.transform.localScale);
+		Assert.Equal("bbbbb", Marks());
 		Play.Run(Replay, h);
 		Assert.Equal("bbbbb", Marks());
 		Drop(Enemy.ball, 1, 4.5f);

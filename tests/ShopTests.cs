@@ -150,7 +150,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void BannerIsFetchedAndOpensItsUrlUntilSomethingIsBought()
+	public void BannerIsFetchedWhileOnlineAndOpensItsUrlUntilSomethingIsBought()
 	{
 		Host h = Play.Run("wait 3\ntap 640 400\nwait 1\nscreen\ntap 320 40");
 		Assert.Contains(h.Output, l => l.StartsWith("fetch ") && l.EndsWith("banner.png ok"));
@@ -160,6 +160,12 @@ public class ShopTests
 		Play.Run("tap 90 630\nwait 1\ntap 640 400\nwait 1\nscreen", h);
 		Assert.DoesNotContain(h.Since("tap 90 630"), l => l.StartsWith("fetch"));
 		Assert.DoesNotContain(h.Screen(), l => l.Contains(" 0 0 640 86"));
+		// With no network the fetch fails and the banner shows the empty texture, until it is back.
+		h = Play.Run("network off\nwait 3\ntap 640 400\nwait 1\nscreen");
+		Assert.Contains(h.Output, l => l.StartsWith("fetch ") && l.EndsWith("banner.png failed"));
+		Assert.Contains("button  0 0 640 86", h.Screen());
+		Play.Run("network on\ntap 90 630\nwait 1", h);
+		Assert.Contains(h.After("wait 1"), l => l.EndsWith("banner.png ok"));
 		// VelneDex's own conditions, met by the saved values at start.
 		foreach (string saved in new[] { "iBtnN3=151", "barbuy=ok ad1_stage=1 ht=21" })
 		{

@@ -191,6 +191,13 @@ public class StageTests
 		}
 		Assert.Equal(40, wood.GetComponent<CheckHp>().hp, 0);
 		Assert.Equal(100, fresh.GetComponent<CheckHp>().hp, 0);
+		// A ball come to rest on the barrel's edge hits it once.
+		Object.Instantiate(prefab, new Vector3(12.99f, 1.3f, 0), Quaternion.identity);
+		Play.Run("wait 0.5", h);
+		float hp = Hp("barrel");
+		Play.Run("wait 1.5", h);
+		Assert.True(hp < 150);
+		Assert.Equal(hp, Hp("barrel"));
 	}
 
 	[Fact]

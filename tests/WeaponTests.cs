@@ -79,6 +79,9 @@ public class WeaponTests
 		Play.Run("wait 2", h);
 		Assert.Null(GameObject.Find("general"));
 		NoError(h);
+		// A tap is seen on any frame, here one on which the slow time runs no fixed step.
+		Stage(1, Fire(3) + "wait 0.62\ntap 900 300");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -247,7 +250,8 @@ public class WeaponTests
 	[Fact]
 	public void BuckshotLanesAreZeroAndHalfAUnitAsideAndAnUntappedSideBallIsGoneWhereItLands()
 	{
-		Host h = Stage(1, Fire(2) + "wait 0.5");
+		// An aim on which the lower lane's z drifts a little in flight.
+		Host h = Stage(1, Fire(2).Replace("230 482", "215 544") + "wait 0.5");
 		List<GameObject> balls = Live("weapon_ball2(Clone)").OrderBy(b => b.transform.position.z).ToList();
 		Assert.Equal(new[] { -0.5f, 0, 0.5f }, Lanes(balls));
 		Assert.All(balls, b => Assert.Equal(balls[1].rigidbody.velocity, b.rigidbody.velocity));

@@ -255,6 +255,12 @@ namespace UnityEngine
 			if (a.IsSphere && b.IsSphere) return (a.WorldCenter - b.WorldCenter).magnitude <= a.Radius + b.Radius + tolerance;
 			if (a.IsSphere) return Distance(b, a.WorldCenter) <= a.Radius + tolerance;
 			if (b.IsSphere) return Distance(a, b.WorldCenter) <= b.Radius + tolerance;
+			return Boxes(a, b, tolerance);
+		}
+
+		// The world-space boxes around the two shapes overlap.
+		static bool Boxes(Collider a, Collider b, float tolerance)
+		{
 			Vector3 d = a.WorldCenter - b.WorldCenter, e = a.Extents + b.Extents;
 			return Math.Abs(d.x) <= e.x + tolerance && Math.Abs(d.y) <= e.y + tolerance && Math.Abs(d.z) <= e.z + tolerance;
 		}
@@ -275,8 +281,10 @@ namespace UnityEngine
 					Collider a = all[i], b = all[j];
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if ((ra == null && rb == null) || ra == rb) continue;
-					if (!Overlap(a, b, Touch)) continue;
 					var key = Tuple.Create(a, b);
+					// A contact that still touches, box against box, stays the same contact: Separate
+					// puts a sphere out as a box.
+					if (!Overlap(a, b, Touch) && !(contacts.Contains(key) && Boxes(a, b, Touch))) continue;
 					now.Add(key);
 					Vector3 rel = (ra == null ? Vector3.zero : ra.velocity) - (rb == null ? Vector3.zero : rb.velocity);
 					if (!contacts.Contains(key)) fresh.Add(Tuple.Create(a, b, rel));

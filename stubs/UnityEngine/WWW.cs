@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: WWW reads a file or an http address, printing
-// `fetch <address> ok|failed`; a failure leaves `error` set.
+// `fetch <address> ok|failed`; a failure, or no network, leaves `error` set.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -18,7 +18,10 @@ namespace UnityEngine
 			this.url = url;
 			try
 			{
-				if (url.StartsWith("http://") || url.StartsWith("https://"))
+				// The device's connection, as the host sets it.
+				if (Application.internetReachability == NetworkReachability.NotReachable)
+					error = "Cannot connect to destination host";
+				else if (url.StartsWith("http://") || url.StartsWith("https://"))
 				{
 					using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
 						bytes = client.GetByteArrayAsync(url).GetAwaiter().GetResult();
