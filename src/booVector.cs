@@ -10,10 +10,6 @@ public class booVector : MonoBehaviour {
 	void click () {
 		// The world is seen through the game camera; the plane of play is the one the object is in.
 		Ray ray = GameObject.FindGameObjectWithTag("Mcam").camera.ScreenPointToRay(Input.mousePosition);
-		if(ray.direction.z == 0)
-		{
-			return;
-		}
 		Vector3 point = ray.GetPoint((transform.position.z - ray.origin.z) / ray.direction.z);
 		Vector3 dir = new Vector3(point.x - transform.position.x, point.y - transform.position.y, 0);
 		if(dir != Vector3.zero)

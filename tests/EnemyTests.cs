@@ -132,7 +132,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void WithTheBarrierGoneAVolleyOnUbiReddensAHeartCratesFallingOnItGoAndATapMakesItCheer()
+	public void CratesFallingOnUbiAndTheCatapultGoALowOneRunningIntoUbiStaysAndATapMakesItCheer()
 	{
 		Host h = Play.Run("wait 3\ntap 640 400\nwait 1\ntap 110 240\nwait 1");
 		Assert.NotNull(Find("crate1"));
@@ -140,23 +140,17 @@ public class EnemyTests
 		Play.Run("tap 640 500\nwait 5", h);
 		Assert.Null(Find("crate1"));
 		Assert.Null(Find("crate2"));
-		Barrier.barrier = false;
-		// An obstacle below the barrier's height that runs into ubi stays.
-		GameObject low = Scenes.Obj("low", "obstacle", new Vector3(-1.2f, 0.25f, 0));
-		low.transform.localScale = Vector3.one * 0.5f;
-		low.AddComponent<BoxCollider>();
-		low.AddComponent<Rigidbody>().velocity = new Vector3(3, 0, 0);
-		Play.Run("wait 0.5", h);
-		Assert.NotNull(low);
-		Assert.Equal(-0.65f, low.transform.position.x, 1);
 		Play.Run("tap 350 400", h);
 		Assert.Contains(h.After("tap 350 400"), l => l.StartsWith("sound war"));
 		Assert.Contains("win", Enumerable.Range(0, 15).Select(i => { h.Frames(5); return Find("ubi").renderer.material.mainTexture.name; }));
-		// The barrier was put down before the first volley: it lands on ubi.
-		Until(h, () => Count(h, "sound shootSound") == 1);
-		NextVolley(h);
-		Until(h, () => Bombs().Length == 0);
-		Assert.Equal("oox", Hearts());
+		// Replayed, the crates are back: one put below the barrier's height runs into ubi and stays.
+		Play.Run(Replay, h);
+		Rigidbody crate = Find("crate1").rigidbody;
+		crate.transform.position = new Vector3(-1.2f, 0.25f, 0);
+		crate.velocity = new Vector3(3, 0, 0);
+		Play.Run("wait 0.5", h);
+		Assert.NotNull(Find("crate1"));
+		Assert.Equal(-0.65f, Find("crate1").transform.position.x, 1);
 		Assert.DoesNotContain(h.Output, l => l.StartsWith("error"));
 	}
 

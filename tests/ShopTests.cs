@@ -138,14 +138,19 @@ public class ShopTests
 	public void FreeChargeAddsOnlyNewPointsAsBuckshotAndReviewGrantsItsItem()
 	{
 		Host h = Play.Run("wait 3");
+		// After a store answer has topped up a weapon already in a slot, a free charge still puts
+		// its buckshot into the first empty one.
+		Slots("t4 5");
+		Answer("AndroidLog", "Bomb");
 		Answer("FreeCharge", "30");
 		Answer("FreeCharge", "30");
 		Answer("FreeCharge", "35");
 		Answer("Review", "t3");
 		Assert.Equal(new[] { "android ToastMessage 30", "android ToastMessage 5" }, h.Output.Where(l => l.StartsWith("android ToastMessage")));
-		Assert.Equal("t2 35", Slot(0));
+		Assert.Equal("t4 15", Slot(0));
+		Assert.Equal("t2 35", Slot(1));
 		Assert.Equal(35, PlayerPrefs.GetInt("freeChargePoint"));
-		Assert.Equal("t3 10", Slot(1));
+		Assert.Equal("t3 10", Slot(2));
 		Assert.Equal(1, PlayerPrefs.GetInt("review"));
 	}
 

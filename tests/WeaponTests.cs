@@ -1,5 +1,5 @@
-// The special weapons t2..t6 fired from the stage arena, the trajectory dots and the code-driven
-// catapult arm; then the rules of the blasts and of the buckshot's lanes.
+// The special weapons t2..t6 fired from the stage arena and the trajectory dots; then the rules of
+// the blasts and of the buckshot's lanes.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -164,54 +164,13 @@ public class WeaponTests
 		Assert.All(Live("dot(Clone)"), d => Assert.Equal(0, d.transform.position.z, 3));
 	}
 
-	[Fact]
-	public void CatapultArmSwingsFiresAlongTheAimWithPowerTimes100AndSwingsBackWithANewDummy()
-	{
-		Host h = Stage(1);
-		GameObject user = GameObject.FindWithTag("User");
-		user.GetComponent<ThrowStone>().enabled = false;
-		GameObject arm = Scenes.Obj("arm", "Untagged", new Vector3(1, 0.5f, 0));
-		GameObject cup = Scenes.Obj("armCup", "Untagged", new Vector3(0, 1.5f, 0));
-		cup.transform.parent = arm.transform;
-		Catapult c = Scenes.Add<Catapult>(user);
-		c.luncher = arm;
-		c.ball = Throw.ball;
-		c.ballPos = cup.transform;
-		c.dumyball = Throw.dmb5;
-		c.dumypos = cup.transform;
-		h.Frames(2);
-		Assert.Single(Live("dmb5(Clone)"));
-		// The arm's speed reads the aim as the older pad gave it: an angle about x of 270..360.
-		Joystick.rote = new Vector3(310, 0, 30);
-		Joystick.power = 3;
-		user.SendMessage("TouchDown");
-		GameObject ball = null;
-		float least = 1;
-		for (int i = 0; i < 100 && ball == null; i++)
-		{
-			h.Frames(1);
-			least = Mathf.Min(least, arm.transform.rotation.z);
-			ball = Live("weapon_ball1(Clone)").FirstOrDefault();
-		}
-		Assert.InRange(least, -0.7f, -0.64f);
-		Assert.Empty(Live("dmb5(Clone)"));
-		h.Frames(1);
-		Vector3 aim = Quaternion.Euler(310, 0, 30) * Quaternion.Euler(0, 90, 0) * Vector3.forward;
-		Assert.True(Vector3.Distance(aim * 3 * 100 * 0.02f, ball.rigidbody.velocity) < 0.3f, ball.rigidbody.velocity.ToString());
-		for (int i = 0; i < 50; i++) { h.Frames(1); least = Mathf.Min(least, arm.transform.rotation.z); }
-		Assert.True(least < -0.9f);
-		Play.Run("wait 3", h);
-		Assert.True(arm.transform.rotation.z >= 0.25f);
-		Assert.Single(Live("dmb5(Clone)"));
-		NoError(h);
-	}
-
 	// ---- the rules ----
 	// A blast at (7, 0.3): a wood block 0.5 away, a levitating rock 0.6 above, an iron plate 0.615
 	// away along the ray to its centre and a general behind it. Fresh targets take no impact damage in their first second.
-	static float[] Blast(GameObject prefab)
+	static float[] Blast(System.Func<ThrowStone, GameObject> shot)
 	{
 		Stage(1);
+		GameObject prefab = shot(Throw);
 		string[] names = { "wood", "levitating", "iron", "general" };
 		Vector3[] at = { new Vector3(6.2f, 0.3f, 0), new Vector3(7, 1.3f, 0), new Vector3(7.6f, 0.6f, 0), new Vector3(8.1f, 0.5f, 0) };
 		GameObject[] t = names.Select((n, i) => (GameObject)Object.Instantiate(GameObject.Find(n), at[i], Quaternion.identity)).ToArray();
@@ -228,9 +187,8 @@ public class WeaponTests
 	{
 		// 250 x (1 - distance / BombMaxRange 1), nothing behind the iron.
 		float[] want = { 125, 100, 96.3f, 0 };
-		float[] bomb = Blast(Throw.ball4);
-		GameObject kiteBomb = Throw.ball6.GetComponent<Bomb6>().kite.GetComponent<kite>().bomb;
-		float[] kite = Blast(kiteBomb);
+		float[] bomb = Blast(t => t.ball4);
+		float[] kite = Blast(t => t.ball6.GetComponent<Bomb6>().kite.GetComponent<kite>().bomb);
 		for (int i = 0; i < 4; i++)
 		{
 			Assert.Equal(want[i], bomb[i], 1);

@@ -29,9 +29,7 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop(string name) { playing.Remove(name); }
-		public void Stop() { playing.Clear(); }
 		public bool IsPlaying(string name) { return playing.ContainsKey(name); }
-		public bool isPlaying { get { return playing.Count > 0; } }
 
 		internal void Sample()
 		{

@@ -4,14 +4,11 @@ using System;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
+		public Texture2D(int width, int height) { name = ""; }
 	}
 
 	public class Material : Object

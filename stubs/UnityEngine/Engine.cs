@@ -312,7 +312,6 @@ namespace UnityEngine
 		{
 			invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + time, rate = rate });
 		}
-		internal static void CancelInvokes(MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == owner); }
 
 		// ---- the frame ----
 		static IEnumerable<MonoBehaviour> Scripts()

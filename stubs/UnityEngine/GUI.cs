@@ -112,7 +112,6 @@ namespace UnityEngine
 		{
 			if (!inputPass) Draw("label", Place(position), text, style.normal.background);
 		}
-		public static void Label(Rect position, string text) { Label(position, text, new GUIStyle()); }
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{

@@ -46,11 +46,6 @@ namespace UnityEngine
 			Engine.Awaken(copy);
 			return original is GameObject ? copy : map[original];
 		}
-		public static Object Instantiate(Object original)
-		{
-			Transform t = (original as GameObject ?? ((Component)original).gameObject).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -61,7 +56,6 @@ namespace UnityEngine
 		internal bool keep, isPrefab;
 		internal readonly List<Component> components = new List<Component>();
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -170,6 +164,5 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvokes(this); }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 		public float depth;
 		public int cullingMask = -1;
 
@@ -161,7 +160,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public Vector3 impactForceSum;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
@@ -303,8 +301,8 @@ namespace UnityEngine
 				}
 				else
 				{
-					Engine.Notify(a.gameObject, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = f.Item3, impactForceSum = f.Item3 });
-					Engine.Notify(b.gameObject, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = -f.Item3, impactForceSum = -f.Item3 });
+					Engine.Notify(a.gameObject, "OnCollisionEnter", new Collision { collider = b, impactForceSum = f.Item3 });
+					Engine.Notify(b.gameObject, "OnCollisionEnter", new Collision { collider = a, impactForceSum = -f.Item3 });
 				}
 			}
 		}

@@ -22,12 +22,10 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public static class Input

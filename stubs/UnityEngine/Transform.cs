@@ -79,6 +79,5 @@ namespace UnityEngine
 				if (!c.destroyed && c.gameObject.name == name) return c;
 			return null;
 		}
-		public Transform Find(string name) { return FindChild(name); }
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class WWW
 	{
 		public readonly string url;
-		public byte[] bytes;
 		public string error;
 		public bool isDone { get; private set; }
 
@@ -24,10 +23,10 @@ namespace UnityEngine
 				else if (url.StartsWith("http://") || url.StartsWith("https://"))
 				{
 					using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
-						bytes = client.GetByteArrayAsync(url).GetAwaiter().GetResult();
+						client.GetByteArrayAsync(url).GetAwaiter().GetResult();
 				}
 				else
-					bytes = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+					File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
 			}
 			catch (Exception e) { error = e.Message; }
 			isDone = true;
