@@ -72,8 +72,8 @@ public class Bomb4 : MonoBehaviour {
 		
 	
 	/// <summary>
-	/// Called every frame once limitTime hits zero until destroyed half a second later; the sound
-	/// and blast particle are guarded to play once, but damage and force repeat each call.
+	/// Called every frame once limitTime hits zero until destroyed half a second later; the sound,
+	/// the damage and force, and the blast particle are guarded to happen once.
 	/// </summary>
 	void Exp() {
 
@@ -90,7 +90,7 @@ public class Bomb4 : MonoBehaviour {
 
 		Vector3 explosionPos = transform.position;
 		
-		Collider[] colliders = Physics.OverlapSphere(explosionPos, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange);
+		Collider[] colliders = exped ? new Collider[0] : Physics.OverlapSphere(explosionPos, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange);
 		foreach(Collider hit in colliders){
 			if(hit.gameObject.tag == "Player"){
 				GameObject.FindGameObjectWithTag("User").SendMessage("Fired");
@@ -107,13 +107,12 @@ public class Bomb4 : MonoBehaviour {
 				}
 
 				// The target is moved temporarily to layer "lb" for the line-of-sight ray, then
-				// set back to Default, overwriting whatever layer it had before.
+				// set back to the layer it had before.
+				int oldLayer = hit.transform.gameObject.layer;
 				hit.transform.gameObject.layer = LayerMask.NameToLayer("lb");
 
 				RaycastHit rh;
-				// The fourth argument is a layer index, not a mask, so the value passed is the raw
-				// number from NameToLayer.
-				if(Physics.Raycast(transform.position, center, out rh, LayerMask.NameToLayer("lb"))){
+				if(Physics.Raycast(transform.position, center, out rh, Mathf.Infinity)){
 					Debug.DrawRay(transform.position, center, Color.red);
 
 					// Only a target that is the first thing along the ray is hurt; anything
@@ -142,7 +141,7 @@ public class Bomb4 : MonoBehaviour {
 						hit.rigidbody.AddExplosionForce(75 * per, explosionPos, 1, 1);
 					}
 				}
-				hit.transform.gameObject.layer = LayerMask.NameToLayer("Default");
+				hit.transform.gameObject.layer = oldLayer;
 			}
 		} 
 
@@ -198,7 +197,7 @@ public class Bomb4 : MonoBehaviour {
 				Joystick.isBombExp = true;
 				
 				// The object survives until limitTime reaches -0.5, so Exp runs for about half a
-				// second of frames.
+				// second of frames; only the first blasts.
 				if(limitTime <= -0.5f){
 					Destroy(this.gameObject);
 				}

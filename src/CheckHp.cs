@@ -192,7 +192,8 @@ public class CheckHp : MonoBehaviour {
 				// Explosive objects must have a child named obj_bombdrum, or this lookup fails.
 				transform.FindChild("obj_bombdrum").renderer.enabled = false;
 				rigidbody.useGravity = false;
-				Collider[] c = Physics.OverlapSphere(center, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange);
+				// The blast reaches its neighbours on the first frame only; exping is set after it.
+				Collider[] c = exping ? new Collider[0] : Physics.OverlapSphere(center, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange);
 
 
 				foreach (Collider col in c) {
@@ -206,10 +207,10 @@ public class CheckHp : MonoBehaviour {
 							dir= col.transform.position - center;
 						}
 						// The target is moved to layer lb only while it is being tested and is put
-						// back on Default afterwards, so an object that started on another layer
-						// ends up on Default.
+						// back on its own layer afterwards.
+						int oldLayer = col.transform.gameObject.layer;
 						col.transform.gameObject.layer = LayerMask.NameToLayer("lb");
-						if (Physics.Raycast (center, dir, out hit,LayerMask.NameToLayer("lb"))) {
+						if (Physics.Raycast (center, dir, out hit, Mathf.Infinity)) {
 							Debug.DrawRay(transform.position, dir, Color.red);
 							// Only the first thing the ray hits takes blast damage and force, so
 							// anything standing behind an obstacle is shielded.
@@ -233,7 +234,7 @@ public class CheckHp : MonoBehaviour {
 								col.rigidbody.AddExplosionForce(50f*forcePer, center, 1f, 1f);
 							}
 						}
-						col.transform.gameObject.layer = LayerMask.NameToLayer("Default");
+						col.transform.gameObject.layer = oldLayer;
 					}
 
 				}
@@ -241,9 +242,8 @@ public class CheckHp : MonoBehaviour {
 					Instantiate (bombParticle, center, Quaternion.identity);
 					exping = true;
 				}
-				// The explosive stays alive for 0.5 s after redyTime passes 0, and keeps blasting
-				// every frame until it is destroyed; exSound and exping keep the sound and
-				// particle to a single play.
+				// The explosive stays alive for 0.5 s after redyTime passes 0; exSound and exping
+				// keep the sound, the blast and its particle to a single play.
 				redyTime -= Time.deltaTime;
 				if (redyTime <= -0.5){
 					Destroy(gameObject);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Central sound manager. Other objects call its methods by name through SendMessage, and every
-/// effect except LaughStop is silenced while soundOff is set.
+/// effect is silenced while soundOff is set; LaughStop and ShopClose stop theirs regardless.
 /// </summary>
 public class GameBGM : MonoBehaviour
 {
@@ -149,8 +149,12 @@ public class GameBGM : MonoBehaviour
 		//MuteCheck
 		if (GameOption.soundOff && !audioSource.mute) {
 			audioSource.mute = true;
+			laughSource.mute = true;
+			warSource.mute = true;
 		} else if (!GameOption.soundOff && audioSource.mute) {
 			audioSource.mute = false;
+			laughSource.mute = false;
+			warSource.mute = false;
 		}
 		
 		// warS stays true only while a war clip plays; CheckHp uses it to ignore clicks on
@@ -262,9 +266,7 @@ public class GameBGM : MonoBehaviour
 	}
 	
 	void ShopClose(){
-		if (!GameOption.soundOff) {
-			shopSource.Stop();
-		}
+		shopSource.Stop();
 	}
 	
 	void Item(){
@@ -289,14 +291,14 @@ public class GameBGM : MonoBehaviour
 			if (audioSource.clip == mainmenuSound){
 				break;
 			}else{
-				audio.Stop();
+				audioSource.Stop();
 				audioSource.clip = mainmenuSound;
 				audioSource.Play();
 				break;
 			}
 		default:
 			//in game
-			audio.Stop();
+			audioSource.Stop();
 			audioSource.clip = gameBgm;
 			audioSource.Play();
 			break;

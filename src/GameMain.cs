@@ -2144,8 +2144,8 @@ public class GameMain : MonoBehaviour
 		rote += Time.deltaTime * 10;
 		
 		// Input is polled inside OnGUI, so a held button can be seen by several events in one
-		// frame. The !md guard keeps the grant to one.
-		if(Input.GetMouseButton(0) && !md)
+		// frame. The !md guard keeps the grant to one, and nothing is granted before the first roll.
+		if(Input.GetMouseButton(0) && !md && brandom != 0)
 		{
 			md = true;
 			

@@ -787,7 +787,8 @@ public class Joystick : MonoBehaviour
 			arSound = false;
 		}
 		
-		UserDown();
+		// FixedUpdate runs UserDown's countdown, once a step.
+		userDown = true;
 	}
 	
 	// 죽었을 시

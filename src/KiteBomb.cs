@@ -51,7 +51,10 @@ public class KiteBomb : MonoBehaviour
 		}
 		else if(hit.gameObject.tag == "eball")
 		{
-			line.GetComponent<Bomb6>().isBomb = true;
+			if(line != null)
+			{
+				line.GetComponent<Bomb6>().isBomb = true;
+			}
 			Instantiate(particlePrefab2, transform.position, Quaternion.identity);
 			Destroy(gameObject);
 			Joystick.isBombExp = true;
@@ -101,7 +104,7 @@ public class KiteBomb : MonoBehaviour
 		
 		// 폭팔 원 크기 구하기
 		Vector3 explosionPos = transform.position;
-		Collider[] colliders = Physics.OverlapSphere(explosionPos, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange);
+		Collider[] colliders = exped ? new Collider[0] : Physics.OverlapSphere(explosionPos, GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameOption>().BombMaxRange);
 		foreach(Collider hit in colliders)
 		{
 			// 폭발에 직접 충돌 시
@@ -126,11 +129,12 @@ public class KiteBomb : MonoBehaviour
 						ray = hit.transform.position - transform.position;
 					}
 					// 나와의 사이에 방해물이 있는지 체크해야함
+					int oldLayer = hit.transform.gameObject.layer;
 					hit.transform.gameObject.layer = LayerMask.NameToLayer("lb");
 					
 					// 방해물 있을 시 hit가 가서 닿은 벽임
 					RaycastHit ry;
-					if(Physics.Raycast(transform.position, ray, out ry, LayerMask.NameToLayer("lb")))
+					if(Physics.Raycast(transform.position, ray, out ry, Mathf.Infinity))
 					{
 						Debug.DrawRay(transform.position, ray, Color.red);
 						
@@ -162,7 +166,7 @@ public class KiteBomb : MonoBehaviour
 						}
 					}
 					
-					hit.transform.gameObject.layer = LayerMask.NameToLayer("Default");
+					hit.transform.gameObject.layer = oldLayer;
 				}
 			}
 		}
@@ -221,8 +225,8 @@ public class KiteBomb : MonoBehaviour
 				}
 				Joystick.isBombExp = true;
 				Exp();
-				// Exp runs every frame until the fuse reaches −0.5 s, so the blast pushes for half
-				// a second before the kite is destroyed.
+				// Exp runs every frame until the fuse reaches −0.5 s, keeping the kite hidden; only
+				// its first call blasts.
 				if(limitTime <= -0.5f)
 				{
 					Destroy(gameObject);

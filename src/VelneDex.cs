@@ -67,6 +67,7 @@ public class VelneDex : MonoBehaviour
 	
 	public float samx;
 	int lved;
+	int lvedType;
 	public string url;
 	
 	/*-----------------------------------------*/
@@ -245,11 +246,12 @@ public class VelneDex : MonoBehaviour
 			float sx = xMin*2+widthMin-size/3;
 			if(Application.loadedLevelName != "MainMenu" && s==0)
 			{
-				// Digits are recomputed only when the loaded level changes; otherwise cached
-				// textures are redrawn.
-				if(lved != Application.loadedLevel)
+				// Digits are recomputed only when the loaded level or the set changes; otherwise
+				// cached textures are redrawn.
+				if(lved != Application.loadedLevel || lvedType != GameOption.addOnType)
 				{
 					lved = Application.loadedLevel;
+					lvedType = GameOption.addOnType;
 					if(Application.loadedLevelName == "Select")
 					{
 						if(GameOption.addOnType ==0)

@@ -56,6 +56,7 @@ public class kite : MonoBehaviour {
 		if(line ==null)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		if(Input.GetMouseButton(0) && !start)
 		{

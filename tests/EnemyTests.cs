@@ -174,6 +174,8 @@ public class EnemyTests
 		Assert.NotNull(Find("weapon_ball1(Clone)"));
 		Assert.Equal(-0.3f, ubi.position.x, 2);
 		Play.Run("wait 1.8", h);
+		Assert.Equal(-0.3f, ubi.position.x, 2);
+		Play.Run("wait 0.1", h);
 		Assert.Equal(new Vector3(0, 0.75f, 0), ubi.position);
 		Assert.Equal(new Vector3(1, 0.5f, 0), cata.position);
 		Assert.DoesNotContain(h.Output, l => l.StartsWith("error"));

@@ -91,5 +91,7 @@ public class SelectTests
 		Host h = Select("stage=10 ad1_stage=3");
 		Play.Run(AddOn + "screen", h);
 		Assert.Equal(3, h.Screen().Count(l => l.StartsWith("button ui_castle") && !l.Contains("addon")));
+		// The stage number at the top shows the add-on progress, 3, once the set is switched.
+		Assert.Contains("label n3 637 23 41 51", h.Screen());
 	}
 }

@@ -204,13 +204,17 @@ public class StageTests
 	public void BarrelBlastFallsOffWithDistanceAndSparesWhatStandsBehindTheIron()
 	{
 		Host h = Stage();
+		Find("wood").layer = 2;
 		Find("barrel").SendMessage("Damage", 150f);
 		Play.Run("wait 0.1", h);
 		Assert.Contains("sound expSound", h.After("wait 0.1"));
 		Play.Run("wait 1.5", h);
 		Assert.Null(Find("barrel"));
 		float wood = 150 - Hp("wood"), iron = 150 - Hp("iron"), general = 150 - Hp("general");
-		Assert.True(wood > iron && iron > 30, wood + " " + iron);
+		// 250 x (1 - distance / BombMaxRange 1) to each, once; the wood is back on its own layer.
+		Assert.Equal(136.5f, wood, 1);
+		Assert.Equal(68.9f, iron, 1);
+		Assert.Equal(2, Find("wood").layer);
 		Assert.True(general < 10, "general " + general);
 	}
 

@@ -144,6 +144,11 @@ public class WeaponTests
 		Assert.True(bomb.transform.position.y < k.y - 2);
 		Play.Run("tap 900 200", h);
 		Assert.Contains("sound expSound", h.After("tap 900 200"));
+		// A bomb whose line is gone bursts on an enemy ball.
+		GameObject loose = (GameObject)Object.Instantiate(Throw.ball6.GetComponent<Bomb6>().kite.GetComponent<kite>().bomb, new Vector3(5, 3, 0), Quaternion.identity);
+		Object.Instantiate(GameObject.Find("enemyCatapult").GetComponent<EnemyCata>().ball, new Vector3(5, 3.4f, 0), Quaternion.identity);
+		h.Frames(10);
+		Assert.True(loose == null);
 		NoError(h);
 	}
 
@@ -165,8 +170,9 @@ public class WeaponTests
 	}
 
 	// ---- the rules ----
-	// A blast at (7, 0.3): a wood block 0.5 away, a levitating rock 0.6 above, an iron plate 0.615
-	// away along the ray to its centre and a general behind it. Fresh targets take no impact damage in their first second.
+	// A blast at (7, 0.3): a wood block 0.5 away, a levitating rock 0.6 above (on the Ignore Raycast
+	// layer), an iron plate 0.615 away along the ray to its centre and a general behind it. Fresh
+	// targets take no impact damage in their first second.
 	static float[] Blast(System.Func<ThrowStone, GameObject> shot)
 	{
 		Stage(1);
@@ -174,18 +180,24 @@ public class WeaponTests
 		string[] names = { "wood", "levitating", "iron", "general" };
 		Vector3[] at = { new Vector3(6.2f, 0.3f, 0), new Vector3(7, 1.3f, 0), new Vector3(7.6f, 0.6f, 0), new Vector3(8.1f, 0.5f, 0) };
 		GameObject[] t = names.Select((n, i) => (GameObject)Object.Instantiate(GameObject.Find(n), at[i], Quaternion.identity)).ToArray();
+		t[1].layer = 2;
 		GameObject bomb = (GameObject)Object.Instantiate(prefab, new Vector3(7, 0.3f, 0), Quaternion.identity);
 		bomb.rigidbody.useGravity = false;
 		Engine.Frame();
-		bomb.SendMessage("Exp");
-		for (int i = 0; i < 45; i++) Engine.Frame();
+		// The bomb's Update calls Exp each frame for half a second once its fuse is out.
+		for (int i = 0; i < 45; i++)
+		{
+			if (i < 25) bomb.SendMessage("Exp");
+			Engine.Frame();
+		}
+		Assert.Equal(2, t[1].layer);
 		return t.Select(g => 150 - Hp(g)).ToArray();
 	}
 
 	[Fact]
 	public void BombAndKiteBombBlastsFallOffWithDistanceAndSpareWhatIsShielded()
 	{
-		// 250 x (1 - distance / BombMaxRange 1), nothing behind the iron.
+		// 250 x (1 - distance / BombMaxRange 1), once, and nothing behind the iron.
 		float[] want = { 125, 100, 96.3f, 0 };
 		float[] bomb = Blast(t => t.ball4);
 		float[] kite = Blast(t => t.ball6.GetComponent<Bomb6>().kite.GetComponent<kite>().bomb);

@@ -105,7 +105,6 @@ namespace UnityEngine
 		public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, false, null); }
 		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, true, value); }
@@ -129,7 +128,6 @@ namespace UnityEngine
 		public HingeJoint hingeJoint { get { return gameObject.hingeJoint; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public AudioSource audio { get { return gameObject.audio; } }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
