@@ -1,4 +1,4 @@
-// Boot, the main menu, its options and the sounds (issue "Build and boot").
+// Boot, the main menu, its options and the sounds.
 using System.Linq;
 using UnityEngine;
 using Xunit;

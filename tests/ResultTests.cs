@@ -1,5 +1,5 @@
-// The end of a stage played through the example's host (issue "Stage results"): win, bonus
-// roulette, lose, the result buttons and the in-stage options, then the rules they rest on.
+// The end of a stage played through the example's host: win, bonus roulette, lose, the result
+// buttons and the in-stage options, then the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The stage select screen (issue "Stage select screen").
+// The stage select screen.
 using System.Linq;
 using UnityEngine;
 using Xunit;

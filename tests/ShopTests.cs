@@ -1,4 +1,4 @@
-// The shop, purchases, item slots, hearts, the activity's answers and the ad banner (issue 8).
+// The shop, purchases, item slots, hearts, the activity's answers and the ad banner.
 // The billing stand-in never pays: a purchase completes only where a test plays the activity's
 // answer, sending AndroidLog, FreeCharge or Review to the GameManager.
 using System;
