@@ -42,7 +42,7 @@ public class Bomb2 : MonoBehaviour {
 				damed = true;
 			}
 			explo = true;
-			GameObject prefab = Instantiate(particlePrefab,this.transform.position,Quaternion.identity) as GameObject;
+			Instantiate(particlePrefab,this.transform.position,Quaternion.identity);
 		}
 	}
 

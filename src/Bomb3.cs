@@ -49,7 +49,7 @@ public class Bomb3 : MonoBehaviour {
 				damed = true;
 			}
 			explo = true;
-			GameObject prefab = Instantiate(particlePrefab,this.transform.position,Quaternion.identity) as GameObject;
+			Instantiate(particlePrefab,this.transform.position,Quaternion.identity);
 		}
 	}
 

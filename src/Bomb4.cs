@@ -59,7 +59,7 @@ public class Bomb4 : MonoBehaviour {
 				damed = true;
 			}
 			explo = true;
-			GameObject prefab = Instantiate(particlePrefab1,this.transform.position,Quaternion.identity) as GameObject;
+			Instantiate(particlePrefab1,this.transform.position,Quaternion.identity);
 
 			// The p3 check ensures the attached effect is spawned only once even if the bomb
 			// collides repeatedly.

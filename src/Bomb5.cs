@@ -50,7 +50,7 @@ public class Bomb5 : MonoBehaviour {
 				damed = true;
 			}
 			explo = true;
-			GameObject prefab = Instantiate(particlePrefab,this.transform.position,Quaternion.identity) as GameObject;
+			Instantiate(particlePrefab,this.transform.position,Quaternion.identity);
 		}
 	}
 
