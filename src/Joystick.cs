@@ -77,8 +77,8 @@ public class Joystick : MonoBehaviour
 		Vector3 ballPos = gameObject.GetComponent<ThrowStone>().ballPos.position;
 		uiPos = UIPos.transform.position + new Vector3(GameMain.uiposx, GameMain.uiposy, 0);
 		// The back piece sits just below the arrow: at uiPos.y = 100 it goes to y = 99.6.
-		Vector3 fdrylPos = new Vector3(uiPos.x, uiPos.y - uiPos.y*0.004f, uiPos.z);
-		Instantiate(back, fdrylPos, Quaternion.identity);
+		Vector3 backPos = new Vector3(uiPos.x, uiPos.y - uiPos.y*0.004f, uiPos.z);
+		Instantiate(back, backPos, Quaternion.identity);
 		uiarrow = Instantiate(arrow, uiPos, Quaternion.identity) as GameObject;
 		maxRange = GameMain.maxRange;
 		// The direction guide uidobj exists only in levels 0 to 11, so every use of it checks for
@@ -181,8 +181,8 @@ public class Joystick : MonoBehaviour
 			if(!GameOption.isStart && !userDown)
 			{
 				// Ray
-				RaycastHit hite;
-				hite = new RaycastHit();
+				RaycastHit hit;
+				hit = new RaycastHit();
 				
 				// 터치했을 시 5가지로 나눔
 				if(!gameObject.GetComponent<ThrowStone>().fireKeydown)
@@ -199,38 +199,38 @@ public class Joystick : MonoBehaviour
 					// 1. UI Layer
 					if(Input.GetMouseButton(0))
 					{
-						Ray rayke = Camera.main.ScreenPointToRay((Input.mousePosition));
+						Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 						
-						if(Physics.Raycast(rayke, out hite, Mathf.Infinity, layer) && isMove == false && isRay == false && GameMain.uiAniPlay == false)
+						if(Physics.Raycast(ray, out hit, Mathf.Infinity, layer) && isMove == false && isRay == false && GameMain.uiAniPlay == false)
 						{
 							rayPos = uiPos;
 							moveDis = -Mathf.Abs(gameCam.transform.position.x);
 							isRay = true;
 						}
-						else if(Physics.Raycast(rayke, out hite, Mathf.Infinity, layer2) && isRay == true)
+						else if(Physics.Raycast(ray, out hit, Mathf.Infinity, layer2) && isRay == true)
 						{
-							Rayshoot(hite.point);
+							Rayshoot(hit.point);
 						}
-						else if(Physics.Raycast(rayke, out hite, Mathf.Infinity, layer2))
+						else if(Physics.Raycast(ray, out hit, Mathf.Infinity, layer2))
 						{
-							CamMove(hite.point);
+							CamMove(hit.point);
 						}
 					}
 					else if(Input.touchCount == 1)
 					{
-						Ray rayke = Camera.main.ScreenPointToRay((Input.GetTouch(0).position));
-						if(Physics.Raycast(rayke, out hite, Mathf.Infinity, layer) && isMove == false && isRay == false && GameMain.uiAniPlay == false)
+						Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+						if(Physics.Raycast(ray, out hit, Mathf.Infinity, layer) && isMove == false && isRay == false && GameMain.uiAniPlay == false)
 						{
 							rayPos = uiPos;
 							isRay = true;
 						}
-						else if(Physics.Raycast(rayke, out hite, Mathf.Infinity, layer2) && isRay == true)
+						else if(Physics.Raycast(ray, out hit, Mathf.Infinity, layer2) && isRay == true)
 						{
-							Rayshoot(hite.point);
+							Rayshoot(hit.point);
 						}
-						else if(Physics.Raycast(rayke, out hite, Mathf.Infinity, layer2))
+						else if(Physics.Raycast(ray, out hit, Mathf.Infinity, layer2))
 						{
-							CamMove(hite.point);
+							CamMove(hit.point);
 						}
 					}
 					else
