@@ -241,7 +241,7 @@ public class VelneDex : MonoBehaviour
 					Application.OpenURL(url);
 				}
 			}
-			float aha = yMin+heightMin*0.2f;
+			float sy = yMin+heightMin*0.2f;
 			float size = heightMin*0.7f;
 			float sx = xMin*2+widthMin-size/3;
 			if(Application.loadedLevelName != "MainMenu" && s==0)
@@ -396,23 +396,23 @@ public class VelneDex : MonoBehaviour
 				}
 				if(GameOption.addOnType ==0)
 				{
-					GUI.Label(new Rect(sx+size/12,aha, romsize/4, romsize/2), "", roms);
+					GUI.Label(new Rect(sx+size/12,sy, romsize/4, romsize/2), "", roms);
 					sx +=size/1.5f;	
 					
 				}else if(GameOption.addOnType ==1)
 				{
-					GUI.Label(new Rect(sx,aha, romsize/2, romsize/2), "", roms);
+					GUI.Label(new Rect(sx,sy, romsize/2, romsize/2), "", roms);
 					sx+=size;	
 				}
-				GUI.Label(new Rect(sx,aha+size/3,size/2, (size/3)*0.72f),"",hypens);
+				GUI.Label(new Rect(sx,sy+size/3,size/2, (size/3)*0.72f),"",hypens);
 				sx+=size/1.5f;
 				if(st <10)
 				{
-					GUI.Label(new Rect(sx,aha,(Screen.height/7)/2*0.8f,  Screen.height/7/2), "", n1s);
+					GUI.Label(new Rect(sx,sy,(Screen.height/7)/2*0.8f,  Screen.height/7/2), "", n1s);
 				}else
 				{
-					GUI.Label(new Rect(sx,aha,(Screen.height/7)/2*0.8f, Screen.height/7/2), "", n10s);
-					GUI.Label(new Rect(sx+(Screen.height/7)/2*0.8f,aha,(Screen.height/7)/2*0.8f, Screen.height/7/2), "", n1s);
+					GUI.Label(new Rect(sx,sy,(Screen.height/7)/2*0.8f, Screen.height/7/2), "", n10s);
+					GUI.Label(new Rect(sx+(Screen.height/7)/2*0.8f,sy,(Screen.height/7)/2*0.8f, Screen.height/7/2), "", n1s);
 				}
 				// samx is computed once, from the first layout drawn, and never updated
 				// afterwards.
