@@ -565,29 +565,29 @@ public class GameMain : MonoBehaviour
 
 		nn2.normal.background = n1;
 
-		GUIStyle color1 = new GUIStyle();//ここからゲームオーバー表示に使われる変数
+		GUIStyle ubiWinStyle = new GUIStyle();//ここからゲームオーバー表示に使われる変数
 
-		color1.normal.background = ubiWIn;
+		ubiWinStyle.normal.background = ubiWIn;
 
-		GUIStyle colorWin = new GUIStyle();
-
-		if(loseAni)
-			colorWin.normal.background = ubiLose1;
-
-		if(!loseAni)
-			colorWin.normal.background = ubiLose2;
-
-		GUIStyle color1b = new GUIStyle();
-
-		color1b.normal.background = zozoWIn;
-
-		GUIStyle colorWinb = new GUIStyle();
+		GUIStyle ubiLoseStyle = new GUIStyle();
 
 		if(loseAni)
-			colorWinb.normal.background = zozoLose1;
+			ubiLoseStyle.normal.background = ubiLose1;
 
 		if(!loseAni)
-			colorWinb.normal.background = zozoLose2;
+			ubiLoseStyle.normal.background = ubiLose2;
+
+		GUIStyle zozoWinStyle = new GUIStyle();
+
+		zozoWinStyle.normal.background = zozoWIn;
+
+		GUIStyle zozoLoseStyle = new GUIStyle();
+
+		if(loseAni)
+			zozoLoseStyle.normal.background = zozoLose1;
+
+		if(!loseAni)
+			zozoLoseStyle.normal.background = zozoLose2;
 
 		GUIStyle ssBack = new GUIStyle();
 		
@@ -597,9 +597,9 @@ public class GameMain : MonoBehaviour
 		
 		ssStar.normal.background = star;
 
-		GUIStyle ss_star = new GUIStyle();
+		GUIStyle ssStarE = new GUIStyle();
 
-		ss_star.normal.background = star_e;
+		ssStarE.normal.background = star_e;
 
 		GUIStyle ssBonus = new GUIStyle();
 
@@ -615,9 +615,9 @@ public class GameMain : MonoBehaviour
 
 		GUIStyle ssBn = new GUIStyle();
 
-		GUIStyle hight = new GUIStyle();
+		GUIStyle hscoreFont = new GUIStyle();
 
-		hight.normal.background = font_hscore;
+		hscoreFont.normal.background = font_hscore;
 
 		GUIStyle scoreFont = new GUIStyle();
 
@@ -719,7 +719,7 @@ public class GameMain : MonoBehaviour
 			// row below.
 			GUI.BeginGroup (new Rect (Screen.width - opbtnsize * 5, GameOption.opBtnPosY, Screen.width, Screen.height));
 
-			GUI.Label (new Rect (0, 0, opbtnsize * 2, opbtnsize / 2), string.Empty, hight);
+			GUI.Label (new Rect (0, 0, opbtnsize * 2, opbtnsize / 2), string.Empty, hscoreFont);
 
 			GUI.Label (new Rect (opbtnsize * 0.8f, opbtnsize / 2, opbtnsize * 1.2f, opbtnsize / 2.7f), string.Empty, scoreFont);
 
@@ -1037,9 +1037,9 @@ public class GameMain : MonoBehaviour
 		//以下、クリア、リザルトの表示
 		if(lose)
 		{
-			GUI.Label(new Rect(aniSideX, aniSideY - aniYpos, aniLabelX * 1f, aniLabelY), string.Empty, colorWin);
+			GUI.Label(new Rect(aniSideX, aniSideY - aniYpos, aniLabelX, aniLabelY), string.Empty, ubiLoseStyle);
 
-			GUI.Label(new Rect(Screen.width - aniSideX - aniLabelX, aniSideY + aniYpos, aniLabelX * 1f, aniLabelY), string.Empty, color1b);
+			GUI.Label(new Rect(Screen.width - aniSideX - aniLabelX, aniSideY + aniYpos, aniLabelX, aniLabelY), string.Empty, zozoWinStyle);
 
 		}
 		
@@ -1047,9 +1047,9 @@ public class GameMain : MonoBehaviour
 		{
 			// The win and lose layouts share positions but move in opposite directions, so one
 			// image rises while the other falls.
-			GUI.Label(new Rect(aniSideX, aniSideY + aniYpos, aniLabelX * 1f, aniLabelY), string.Empty, color1);
+			GUI.Label(new Rect(aniSideX, aniSideY + aniYpos, aniLabelX, aniLabelY), string.Empty, ubiWinStyle);
 
-			GUI.Label(new Rect(Screen.width - aniSideX - aniLabelX, aniSideY - aniYpos, aniLabelX * 1f, aniLabelY), string.Empty, colorWinb);
+			GUI.Label(new Rect(Screen.width - aniSideX - aniLabelX, aniSideY - aniYpos, aniLabelX, aniLabelY), string.Empty, zozoLoseStyle);
 
 			if (GameOption.addOnType == 0)
 			{
@@ -1575,7 +1575,7 @@ public class GameMain : MonoBehaviour
 					{
 						GUI.Label(new Rect(Screen.height / 2.5f / 3 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStar);
 
-						GUI.Label(new Rect(Screen.height / 2.5f / 3 * 2 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ss_star);
+						GUI.Label(new Rect(Screen.height / 2.5f / 3 * 2 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStarE);
 
 						// The saved star count is never lowered: 2 is written only over a stored
 						// value below 3.
@@ -1584,9 +1584,9 @@ public class GameMain : MonoBehaviour
 					}
 					else    //☆１
 					{
-						GUI.Label(new Rect(Screen.height / 2.5f / 3 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ss_star);
+						GUI.Label(new Rect(Screen.height / 2.5f / 3 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStarE);
 
-						GUI.Label(new Rect(Screen.height / 2.5f / 3 * 2 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ss_star);
+						GUI.Label(new Rect(Screen.height / 2.5f / 3 * 2 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStarE);
 
 						// 1 is written only when the stored value is below 2, which includes the
 						// default of 0 for a stage never rated.
@@ -2104,7 +2104,7 @@ public class GameMain : MonoBehaviour
 						                    Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStar);
 						
 						GUI.Label(new Rect(Screen.height / 2.5f / 3 * 2 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2,
-						                   Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ss_star);
+						                   Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStarE);
 						
 						if(PlayerPrefs.GetInt("ad1_" + (Application.loadedLevel - 49) + "star") < 3)
 							PlayerPrefs.SetInt("ad1_" + (Application.loadedLevel - 49) + "star", 2);
@@ -2112,10 +2112,10 @@ public class GameMain : MonoBehaviour
 					else    //☆１
 					{
 						GUI.Label(new Rect(Screen.height / 2.5f / 3 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2,
-						                   Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ss_star);
+						                   Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStarE);
 						
 						GUI.Label(new Rect(Screen.height / 2.5f / 3 * 2 + (Screen.height / 2.5f / 3 - Screen.height / 2.5f / 4) / 2, 
-						                   Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ss_star);
+						                   Screen.height / 2.5f / 4 * 2.8f, Screen.height / 2.5f / 4, Screen.height / 2.5f / 4), string.Empty, ssStarE);
 						
 						if(PlayerPrefs.GetInt("ad1_" + (Application.loadedLevel - 49) + "star") < 2)
 							PlayerPrefs.SetInt("ad1_" + (Application.loadedLevel - 49) + "star", 1);
@@ -2133,7 +2133,7 @@ public class GameMain : MonoBehaviour
 	/// </summary>
 	void Bonus()
 	{
-		bool cnt = false;
+		bool found = false;
 		
 		// The name is built from the brandom value shown at the moment of the press, so the item
 		// granted is the one on screen. brandom stops changing once md is set.
@@ -2164,13 +2164,13 @@ public class GameMain : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("iBtnN" + k, PlayerPrefs.GetInt("iBtnN" + k) + 1);
 					
-					cnt = true;
+					found = true;
 
 					break;
 				}
 			}
 			
-			if(!cnt)
+			if(!found)
 			{
 				// With no match, the item goes into the first slot whose saved name is empty, with
 				// count 1. If all six slots hold other items, nothing is saved, but "Buy" below is
