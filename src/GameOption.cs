@@ -310,14 +310,14 @@ public class GameOption : MonoBehaviour
         GUIStyle sap = new GUIStyle();
         sap.normal.background = font_Empty;
 
-        GUIStyle sd3 = new GUIStyle();
         GUIStyle sd2 = new GUIStyle();
+        GUIStyle sd0 = new GUIStyle();
         GUIStyle sd1 = new GUIStyle();
-        GUIStyle sd4 = new GUIStyle();
+        GUIStyle sd5 = new GUIStyle();
         sd1.normal.background = p1;
-        sd2.normal.background = p0;
-        sd3.normal.background = p2;
-        sd4.normal.background = p5;
+        sd0.normal.background = p0;
+        sd2.normal.background = p2;
+        sd5.normal.background = p5;
 
         GUIStyle sf = new GUIStyle();
         sf.normal.background = fx;
@@ -644,18 +644,18 @@ public class GameOption : MonoBehaviour
         ibu1.normal.background = icon_bume;
         GUIStyle ik1 = new GUIStyle();
         ik1.normal.background = icon_kite;
-        GUIStyle is1200 = new GUIStyle();
-        is1200.normal.background = icon_set;
-        GUIStyle is11000 = new GUIStyle();
-        is11000.normal.background = icon_set;
-        GUIStyle il1000 = new GUIStyle();
+        GUIStyle iset200 = new GUIStyle();
+        iset200.normal.background = icon_set;
+        GUIStyle iset500 = new GUIStyle();
+        iset500.normal.background = icon_set;
+        GUIStyle iheart = new GUIStyle();
         if (GameObject.FindGameObjectWithTag("GameManager").GetComponent<VelneDex>().heartsys)
         { 
-            il1000.normal.background = icon_heart;
+            iheart.normal.background = icon_heart;
         }
         else
         {
-            il1000.normal.background = ui_btn_slot;
+            iheart.normal.background = ui_btn_slot;
         }
         GUIStyle iall = new GUIStyle();
         iall.normal.background = ui_btn_slot;
@@ -666,8 +666,8 @@ public class GameOption : MonoBehaviour
         buy1.active.background = buyTxtC;
         GUIStyle select1 = new GUIStyle();
         select1.normal.background = ui_Select;
-        GUIStyle ib1111 = new GUIStyle();
-        ib1111.normal.background = ui_itemSelect;
+        GUIStyle itemSelect1 = new GUIStyle();
+        itemSelect1.normal.background = ui_itemSelect;
         GUIStyle exit1 = new GUIStyle();
         exit1.normal.background = exit;
 
@@ -924,7 +924,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("barrier"))
             {
                 GUI.Label(new Rect(itembtnSide - uiBtSide * uiItemAni,
-                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 2 + itembtnSize, uiBtSide, itembtnSize, itembtnSize * 1.4f));
@@ -937,7 +937,7 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd2);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd0);
             GUI.Label(new Rect(itembtnSize - itembtnSize * 0.2f * 1.65f, itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd1);
 
             GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", ib1);
@@ -947,7 +947,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("t2"))
             {
                 GUI.Label(new Rect(itembtnSide * 2 + itembtnSize - uiBtSide * uiItemAni,
-                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 3 + itembtnSize * 2, uiBtSide, itembtnSize, itembtnSize * 1.4f));
@@ -960,7 +960,7 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd2);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd0);
             GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 1.65f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd1);
 
             GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", ii1);
@@ -969,7 +969,7 @@ public class GameOption : MonoBehaviour
             GUI.EndGroup(); if (ShopingItem.Equals("t3"))
             {
                 GUI.Label(new Rect(itembtnSide * 3 + itembtnSize * 2 - uiBtSide * uiItemAni,
-                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 4 + itembtnSize * 3, uiBtSide, itembtnSize, itembtnSize * 1.4f));
@@ -982,7 +982,7 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd2);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd0);
             GUI.Label(new Rect(itembtnSize - itembtnSize * 0.2f * 1.65f, itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd1);
 
             GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", im1);
@@ -992,7 +992,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("t4"))
             {
                 GUI.Label(new Rect(itembtnSide * 4 + itembtnSize * 3 - uiBtSide * uiItemAni,
-                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 5 + itembtnSize * 4, uiBtSide, itembtnSize, itembtnSize * 1.4f));
@@ -1005,7 +1005,7 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd2);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd0);
             GUI.Label(new Rect(itembtnSize - itembtnSize * 0.2f * 1.65f, itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd1);
 
             GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", ibu1);
@@ -1015,7 +1015,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("t5"))
             {
                 GUI.Label(new Rect(itembtnSide * 5 + itembtnSize * 4 - uiBtSide * uiItemAni,
-                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 6 + itembtnSize * 5, uiBtSide, itembtnSize, itembtnSize * 1.4f));
@@ -1028,7 +1028,7 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd2);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f), itembtnSize / 2.5f + + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd0);
             GUI.Label(new Rect(itembtnSize - itembtnSize * 0.2f * 1.65f, itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd1);
 
             GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", ik1);
@@ -1038,7 +1038,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("t6"))
             {
                 GUI.Label(new Rect(itembtnSide * 6 + itembtnSize * 5 - uiBtSide * uiItemAni,
-                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
 
@@ -1052,18 +1052,18 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 2.25f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd3);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 2.25f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd2);
             GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 2.8f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f + (itembtnSize / 2 * 0.35f - itembtnSize * 0.12f) / 2, itembtnSize * 0.12f, itembtnSize * 0.12f), "", sf);
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 3.4f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd4);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 3.4f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd5);
 
-            GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", is1200);
+            GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", iset200);
             GUI.Label(new Rect(0, (itembtnSize / 1.1f - uiImSize) / 2 + (itembtnSize / 2 * 0.1f) + uiImSize, itembtnSize, itembtnSize / 2 * 0.7f), "", s_1);
             GUI.Label(new Rect(0, itembtnSize * 1.5f / 1.4f, itembtnSize, itembtnSize / 2 * 0.6f), "", se);
             GUI.EndGroup();
             if (ShopingItem.Equals("set200"))
             {
                 GUI.Label(new Rect(itembtnSide - uiBtSide * uiItemAni,
-                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 2 + itembtnSize, uiBtSide * 2 + itembtnSize * 1.4f, itembtnSize, itembtnSize * 1.4f));
@@ -1076,18 +1076,18 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 2.25f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd4);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 2.25f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd5);
             GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 2.8f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f + (itembtnSize / 2 * 0.35f - itembtnSize * 0.12f) / 2, itembtnSize * 0.12f, itembtnSize * 0.12f), "", sf);
-            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 3.4f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd4);
+            GUI.Label(new Rect(itembtnSize - (itembtnSize * 0.2f * 3.4f), itembtnSize / 2.5f + itembtnSize / 2 * 0.3f, itembtnSize * 0.12f, itembtnSize / 2 * 0.35f), "", sd5);
 
-            GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", is11000);
+            GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", iset500);
             GUI.Label(new Rect(0, (itembtnSize / 1.1f - uiImSize) / 2 + (itembtnSize / 2 * 0.1f) + uiImSize, itembtnSize, itembtnSize / 2 * 0.7f), "", s_2);
             GUI.Label(new Rect(0, itembtnSize * 1.5f / 1.4f, itembtnSize, itembtnSize / 2 * 0.6f), "", se);
             GUI.EndGroup();
             if (ShopingItem.Equals("set500"))
             {
                 GUI.Label(new Rect(itembtnSide * 2 + itembtnSize - uiBtSide * uiItemAni,
-                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 3 + itembtnSize * 2, uiBtSide * 2 + itembtnSize * 1.4f, itembtnSize, itembtnSize * 1.4f));
@@ -1100,7 +1100,7 @@ public class GameOption : MonoBehaviour
                     uiItemAni = 1;
                 }
             }
-            GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", il1000);
+            GUI.Label(new Rect((itembtnSize - uiImSize) / 2, (itembtnSize / 1.5f - uiImSize) / 2, uiImSize, uiImSize), "", iheart);
             if (GameObject.FindGameObjectWithTag("GameManager").GetComponent<VelneDex>().heartsys)
             {
                 GUI.Label(new Rect(0, (itembtnSize / 1.1f - uiImSize) / 2 + (itembtnSize / 2 * 0.1f) + uiImSize, itembtnSize, itembtnSize / 2 * 0.7f), "", s_1);
@@ -1115,7 +1115,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("heart"))
             {
                 GUI.Label(new Rect(itembtnSide * 3 + itembtnSize * 2 - uiBtSide * uiItemAni,
-                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
             GUI.BeginGroup(new Rect(itembtnSide * 4 + itembtnSize * 3, uiBtSide * 2 + itembtnSize * 1.4f, itembtnSize, itembtnSize * 1.4f));
@@ -1135,7 +1135,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("i4"))
             {
                 GUI.Label(new Rect(itembtnSide * 4 + itembtnSize * 3 - uiBtSide * uiItemAni,
-                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
 
@@ -1156,7 +1156,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("i5"))
             {
                 GUI.Label(new Rect(itembtnSide * 5 + itembtnSize * 4 - uiBtSide * uiItemAni,
-                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
 
@@ -1177,7 +1177,7 @@ public class GameOption : MonoBehaviour
             if (ShopingItem.Equals("i6"))
             {
                 GUI.Label(new Rect(itembtnSide * 6 + itembtnSize * 5 - uiBtSide * uiItemAni,
-                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", ib1111);
+                    uiBtSide * 2 + itembtnSize * 1.4f - uiBtSide * uiItemAni, itembtnSize + uiBtSide * 2 * uiItemAni, itembtnSize * 1.4f + uiBtSide * 2 * uiItemAni), "", itemSelect1);
             }
 
 
